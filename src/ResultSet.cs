@@ -50,7 +50,7 @@ namespace SAPReader
 		{
 			get
 			{
-				int maxLines = this.MinLineCount;
+				int maxLines = this.MaxLineCount;
 				int minLines = this.MinLineCount;
 				
 				if (maxLines != minLines)

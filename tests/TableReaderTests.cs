@@ -63,6 +63,21 @@ namespace SAPReader.Tests
 		}
 
 		[Fact]
+		public void UnequalColumnsThrow()
+		{
+			TableReader reader = new TableReader(conInfo());
+			reader.QueryTable = "T001";
+			reader.NoData = false;
+			reader.addQueryField("BUKRS");
+			reader.addQueryField("BUKRS");
+			reader.addQueryField("LAND1");
+
+			Assert.Null(reader.read());
+			Exception e = Assert.Throws<Exception>(() => reader.getResultSet().LineCount);
+			Assert.Equal("The ResultSet contains unequal rows.", e.Message);
+		}
+
+		[Fact]
 		public void RowCountRowSkipAndDelimiterShapeTheRows()
 		{
 			TableReader reader = new TableReader(conInfo());
