@@ -27,6 +27,14 @@ namespace SAPReader.Tests
 			return conInfo;
 		}
 
+		private static TableReader t001Reader()
+		{
+			TableReader reader = new TableReader(conInfo());
+			reader.QueryTable = "T001";
+			reader.NoData = false;
+			return reader;
+		}
+
 		[Fact]
 		public void ProxyConnectsAndDisconnects()
 		{
@@ -44,9 +52,7 @@ namespace SAPReader.Tests
 		[Fact]
 		public void ReadsChosenFieldsWhereClauseHolds()
 		{
-			TableReader reader = new TableReader(conInfo());
-			reader.QueryTable = "T001";
-			reader.NoData = false;
+			TableReader reader = t001Reader();
 			reader.addQueryField("BUKRS");
 			reader.addQueryField("ORT01");
 			reader.addWhereClause("LAND1 = 'DE'");
@@ -65,9 +71,7 @@ namespace SAPReader.Tests
 		[Fact]
 		public void UnequalColumnsThrow()
 		{
-			TableReader reader = new TableReader(conInfo());
-			reader.QueryTable = "T001";
-			reader.NoData = false;
+			TableReader reader = t001Reader();
 			reader.addQueryField("BUKRS");
 			reader.addQueryField("BUKRS");
 			reader.addQueryField("LAND1");
@@ -80,9 +84,7 @@ namespace SAPReader.Tests
 		[Fact]
 		public void RowCountRowSkipAndDelimiterShapeTheRows()
 		{
-			TableReader reader = new TableReader(conInfo());
-			reader.QueryTable = "T001";
-			reader.NoData = false;
+			TableReader reader = t001Reader();
 			reader.RowSkip = 1;
 			reader.RowCount = 2;
 			reader.Delimiter = "|";
