@@ -102,7 +102,7 @@ namespace SAPReader
 		{
 			get
             {
-				int min = Int32.MaxValue;
+				int min = (cols.Count == 0) ? 0 : Int32.MaxValue;
 				
 				foreach (string colName in cols.Keys)
                 {

@@ -175,6 +175,7 @@ namespace SAPReader.Tests
 			reader.clear();
 			reader.addWhereClause("LAND1 = 'FR'");
 			Assert.Equal("No data found.", reader.read());
+			Assert.Equal(0, reader.getResultSet().LineCount);
 		}
 	}
 }
